@@ -212,9 +212,13 @@ namespace ValbeVik
 		/// </summary>
 		private void timer1_Tick()
 		{
-			frmMain.getInstance().Cursor = Cursors.WaitCursor;
-			frmMain.getInstance().UseWaitCursor = true;
-			Application.UseWaitCursor = true;
+			// The loop runs off the UI thread, so the cursors are set through BeginInvoke.
+			BeginInvoke(new Action(() =>
+			{
+				frmMain.getInstance().Cursor = Cursors.WaitCursor;
+				frmMain.getInstance().UseWaitCursor = true;
+				Application.UseWaitCursor = true;
+			}));
 
 			while(!GblVal.ThreadCompleted)
 			{
@@ -243,9 +247,12 @@ namespace ValbeVik
 					progressBar1.Value = percentage;
 				Application.DoEvents();
 			}
-			frmMain.getInstance().Cursor = Cursors.Arrow;
-			frmMain.getInstance().UseWaitCursor = false;
-			Application.UseWaitCursor = false;
+			BeginInvoke(new Action(() =>
+			{
+				frmMain.getInstance().Cursor = Cursors.Arrow;
+				frmMain.getInstance().UseWaitCursor = false;
+				Application.UseWaitCursor = false;
+			}));
 			// Setting DialogResult before closing makes ShowDialog return OK to the caller.
 			DialogResult = DialogResult.OK;
 			if(InvokeRequired)

@@ -68,7 +68,10 @@ namespace ValbeVik.Tests
             GblVal.ParentModuleName = "zwcad";
             GblVal.IxdeRoTELEDataMap = new DataMap { { "TELEReferencsbeteckning", "=A1" }, { "TDEKB", "K1" } };
             GblVal.CurrentProperties = new DataMap { { "TTEXTHOJD", "Texthöjd 2,5 mm" }, { "TLTSCALEFACTOR", "10" }, { "TTEXTSTYLE", "Missing" } };
+            int uiThread = Environment.CurrentManagedThreadId, cursorThread = 0;
+            frmMain.getInstance().CursorChanged += (sender, e) => cursorThread = Environment.CurrentManagedThreadId;
             string host = RunSettings();
+            Assert.Equal(uiThread, cursorThread);
             Assert.Contains("setenv TELEReferencsbeteckning==A1", host);
             Assert.Contains("setenv TDEKB=K1", host);
             Assert.Contains("setvar TEXTSIZE=25", host);
