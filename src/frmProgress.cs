@@ -15,7 +15,7 @@ namespace ValbeVik
         {
             InitializeComponent();
         }
-        private void frmInternetSpeed_Load(object sender, EventArgs e)
+        private void frmProgress_Load(object sender, EventArgs e)
         {
             Text = "Vänta.. skapar IxdeRoTELE miljön";
             // The index and flag are reset before the delegates start, so the loop waits for this

@@ -21,7 +21,7 @@ namespace ValbeVik
 			InitializeComponent();
 		}
 
-		private void frmInternetSpeed_Load(object sender, EventArgs e)
+		private void frmProgresssettings_Load(object sender, EventArgs e)
 		{
 			Text = "Vänta.. skapar IxdeRoTELE miljön";
 			// The shared flag and index are reset before either delegate starts, so a true left
