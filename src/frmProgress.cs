@@ -25,15 +25,15 @@ namespace ValbeVik
             GblVal.AppInit = true;
             AsyncsaveCurrentSettings save = new AsyncsaveCurrentSettings(IxdeRoTELESettingsBL.saveCurrentSettings);
             save.BeginInvoke(GblVal.CurrentProperties, null, null);
-            AsyncTimerTick timer = new AsyncTimerTick(timer1_Tick);
-            timer.BeginInvoke(null, null);
+            AsyncPollProgress poll = new AsyncPollProgress(PollProgress);
+            poll.BeginInvoke(null, null);
 
         }
         private delegate void AsyncSetEnviroments();
 
-        private delegate void AsyncTimerTick();
+        private delegate void AsyncPollProgress();
 
-        private void timer1_Tick()
+        private void PollProgress()
         {          
             while(!GblVal.ThreadCompleted)
             {

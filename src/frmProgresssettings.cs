@@ -48,8 +48,8 @@ namespace ValbeVik
 			// same map.
 			AsyncsaveCurrentSettings save = new AsyncsaveCurrentSettings(IxdeRoTELESettingsBL.saveCurrentSettings);
 			save.BeginInvoke(GblVal.CurrentProperties, null, null);
-			AsyncTimerTick timer = new AsyncTimerTick(timer1_Tick);
-			timer.BeginInvoke(null, null);
+			AsyncPollProgress poll = new AsyncPollProgress(PollProgress);
+			poll.BeginInvoke(null, null);
 		}
 		/// <summary>
 		/// Maps the TTEXTHOJD label to a height string, for example "Texthöjd 2,5 mm" gives "2.5".
@@ -202,7 +202,7 @@ namespace ValbeVik
 			}
 		}
 
-		private delegate void AsyncTimerTick();
+		private delegate void AsyncPollProgress();
 
 		/// <summary>
 		/// Runs on a thread-pool thread and polls until ThreadCompleted is set. The percentage is
@@ -210,7 +210,7 @@ namespace ValbeVik
 		/// With an empty map the division gives NaN or infinity, Convert.ToInt32 throws, and the
 		/// catch uses 1.
 		/// </summary>
-		private void timer1_Tick()
+		private void PollProgress()
 		{
 			// The loop runs off the UI thread, so the cursors are set through BeginInvoke.
 			BeginInvoke(new Action(() =>
